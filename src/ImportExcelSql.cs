@@ -123,7 +123,7 @@ namespace DataAccess
                 }
                 using (System.Data.Common.DbDataReader dr = excelCommand.ExecuteReader())
                 {
-                    String sqlCon1 = sqlCon; using (SqlBulkCopy bulkCopy = new SqlBulkCopy(sqlCon1))
+                    using (SqlBulkCopy bulkCopy = new SqlBulkCopy(sqlCon))
                     {
                         // Bulk copy failures are swallowed and reported as false. Rows already
                         // sent before the failure may remain, because no transaction is used.
