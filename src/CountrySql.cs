@@ -4,7 +4,7 @@ namespace DataAccess
 {
     /// <summary>
     /// Each call reconnects through Country_Sql before its statement, replacing the previous
-    /// connection object.
+    /// connection object, which DBAccess.Connect closes.
     /// </summary>
     public class CountrySql
     {

@@ -22,17 +22,19 @@ namespace DataAccess
         }
 
 
-        // Connection to Database
+        // Connection to Database; the previous connection is closed so it goes back to the pool
          public SqlConnection Connect(string strConnectionString)
         {
+            if (sqlCon != null)
+                sqlCon.Close();
             return sqlCon = new SqlConnection(strConnectionString);
         }
 
         //Open link to Database
         public bool Open()
         {
-            // A failed open is reported only through isSuccess; later commands on the unopened
-            // connection will throw from ADO.NET.
+            // A failed open is reported only through isSuccess; Execute on the unopened connection
+            // then sets isSuccess to false, and CreatTable and CreateDataset throw from ADO.NET.
             try
             {
                 sqlCon.Open();
@@ -69,7 +71,7 @@ namespace DataAccess
                 sqlCmd.ExecuteNonQuery();
                 isSuccess = true;
             }
-            catch (SqlException ex)
+            catch (Exception ex)
             {
                 isSuccess = false;
                 exp = ex.ToString();
@@ -90,7 +92,7 @@ namespace DataAccess
                 sqlCmd.ExecuteNonQuery();
                 isSuccess = true;
             }
-            catch (SqlException ex)
+            catch (Exception ex)
             {
                 isSuccess = false;
                 exp = ex.ToString();

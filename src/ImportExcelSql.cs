@@ -120,6 +120,7 @@ namespace DataAccess
                 catch
                 {
                     isSuccess = false;
+                    return isSuccess;
                 }
                 using (System.Data.Common.DbDataReader dr = excelCommand.ExecuteReader())
                 {

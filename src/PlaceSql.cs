@@ -35,9 +35,8 @@ namespace DataAccess
         public bool insert(Travel_Object.Place objPlace, String tableName)
         {
             Place_Sql();
-            // The third value is always 0, so every new place starts with Rank 0. X, Y, ProvinceId
-            // and View are written as text in the statement; their string form depends on the
-            // current culture, so a decimal comma would change how the value list is split.
+            // The third value is always 0, so every new place starts with Rank 0. X and Y go as
+            // parameters, so the current culture's decimal separator can't split the value list.
             objDA.Execute("INSERT INTO "
                 +tableName
                 +" VALUES(@Address"
@@ -45,8 +44,8 @@ namespace DataAccess
                 + ",0,@Description"
                 + ",@PhoneNumber"
                 + ",@Fax"
-                + "," + objPlace.X
-                + "," + objPlace.Y
+                + ",@X"
+                + ",@Y"
                 + "," + objPlace.ProvinceId
                 + ",@Image1"
                 + ",@Image2"
@@ -59,6 +58,8 @@ namespace DataAccess
                 DBAccess.Parameter("@Description", objPlace.Description),
                 DBAccess.Parameter("@PhoneNumber", objPlace.PhoneNumber),
                 DBAccess.Parameter("@Fax", objPlace.Fax),
+                DBAccess.Parameter("@X", objPlace.X),
+                DBAccess.Parameter("@Y", objPlace.Y),
                 DBAccess.Parameter("@Image1", objPlace.Image1),
                 DBAccess.Parameter("@Image2", objPlace.Image2),
                 DBAccess.Parameter("@Image3", objPlace.Image3),
@@ -77,8 +78,8 @@ namespace DataAccess
                 + ", Description = @Description"
                 + ",PhoneNumber =@PhoneNumber"
                 + ",Fax = @Fax"
-                + ", X=" + objPlace.X
-                + ", Y=" + objPlace.Y
+                + ", X=@X"
+                + ", Y=@Y"
                 + ", ProvinceId=" + objPlace.ProvinceId
                 + ", Image1 =@Image1"
                 + ",Image2 =@Image2"
@@ -91,6 +92,8 @@ namespace DataAccess
                 DBAccess.Parameter("@Description", objPlace.Description),
                 DBAccess.Parameter("@PhoneNumber", objPlace.PhoneNumber),
                 DBAccess.Parameter("@Fax", objPlace.Fax),
+                DBAccess.Parameter("@X", objPlace.X),
+                DBAccess.Parameter("@Y", objPlace.Y),
                 DBAccess.Parameter("@Image1", objPlace.Image1),
                 DBAccess.Parameter("@Image2", objPlace.Image2),
                 DBAccess.Parameter("@Image3", objPlace.Image3),

@@ -4,7 +4,7 @@ namespace DataAccess
 {
     /// <summary>
     /// Each call re-creates and reopens the shared DBAccess connection before running its
-    /// statement; the previous connection is replaced and never closed here.
+    /// statement; DBAccess.Connect closes the previous connection.
     /// </summary>
     public class ProvincesSql
     {

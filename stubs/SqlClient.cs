@@ -20,6 +20,8 @@ namespace System.Data.SqlClient
             Inner = new SqliteConnection("Data Source=" + builder["Initial Catalog"] + ".db");
         }
 
+        public ConnectionState State => Inner.State;
+
         public void Open()
         {
             Inner.Open();

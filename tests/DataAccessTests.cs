@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Data.SqlClient;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using Travel_Object;
@@ -107,6 +108,8 @@ namespace DataAccess.Tests
         public void Places_AddStartsAtRankZeroAndUpdateKeepsRank()
         {
             PlaceSql sql = new PlaceSql();
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("vi-VN");
             foreach (string table in PlaceTables)
             {
                 Place place = new Place { Address = "15 Ngo Quyen", Name = "Metropole", Description = "Old", PhoneNumber = "1", Fax = "2", X = 105.85, Y = 21.03, ProvinceId = 1, Image1 = "a.jpg", Image2 = "b.jpg", Image3 = "c.jpg", Image4 = "d.jpg", View = 12 };
@@ -122,6 +125,7 @@ namespace DataAccess.Tests
                 Assert.True(sql.delete(place, table));
                 Assert.Empty(sql.select(0, table).Rows);
             }
+            CultureInfo.CurrentCulture = culture;
             Assert.False(sql.insert(new Place(), "Nowhere"));
         }
 
@@ -160,6 +164,11 @@ namespace DataAccess.Tests
             Assert.True(objDA.isSuccess);
             Assert.Equal(new[] { "Vietnam", "Laos" }, Column(objDA.CreatTable("SELECT * FROM Countries"), "CountryName"));
             Assert.Equal(new[] { "Laos" }, Column(objDA.CreateDataset("SELECT * FROM Countries WHERE CountryId=2").Tables[0], "CountryName"));
+            SqlConnection first = objDA.Connect(Connection);
+            Assert.True(objDA.Open());
+            objDA.Connect(Connection);
+            Assert.Equal(ConnectionState.Closed, first.State);
+            Assert.True(objDA.Open());
             Assert.True(objDA.Close());
         }
 
